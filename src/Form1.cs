@@ -10,6 +10,8 @@ using System.Net.Sockets;
 
 namespace WindowsApplication1
 {
+    public delegate void ReadEventHandler(int count);
+
 	public partial class Form1 : System.Windows.Forms.Form 
 	{
         public event ReadEventHandler ReadEvent		//声明串口读取事件
