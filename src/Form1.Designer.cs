@@ -56,6 +56,7 @@ namespace WindowsApplication1
 		private System.Windows.Forms.Button bt18xxISP;
 		private System.Windows.Forms.Button btGen18xxBoot;
 		private System.Windows.Forms.Button btTestCodepage;
+		private System.Windows.Forms.Button btMulTcpPrint;
 		private System.Windows.Forms.Button btShowUnicode;
 		private System.Windows.Forms.Button btShowCP;
 		private System.Windows.Forms.Button btEncrypt;
@@ -154,6 +155,7 @@ namespace WindowsApplication1
             this.bt18xxISP = new System.Windows.Forms.Button();
             this.btGen18xxBoot = new System.Windows.Forms.Button();
             this.btTestCodepage = new System.Windows.Forms.Button();
+            this.btMulTcpPrint = new System.Windows.Forms.Button();
             this.btShowUnicode = new System.Windows.Forms.Button();
             this.btShowCP = new System.Windows.Forms.Button();
             this.btEncrypt = new System.Windows.Forms.Button();
@@ -445,7 +447,7 @@ namespace WindowsApplication1
             this.button17.TabIndex = 56;
             this.button17.Text = "组合指令兼容测试";
             this.button17.UseVisualStyleBackColor = true;
-            this.button17.Click += new System.EventHandler(this.button17_Click);
+            this.button17.Click += new System.EventHandler(this.button13_Click);
             // 
             // tbRecHex
             // 
@@ -690,6 +692,16 @@ namespace WindowsApplication1
             this.btTestCodepage.Text = "codepage测试";
             this.btTestCodepage.UseVisualStyleBackColor = true;
             this.btTestCodepage.Click += new System.EventHandler(this.btTestCodepage_Click);
+            // 
+            // btMulTcpPrint
+            // 
+            this.btMulTcpPrint.Location = new System.Drawing.Point(475, 110);
+            this.btMulTcpPrint.Name = "btMulTcpPrint";
+            this.btMulTcpPrint.Size = new System.Drawing.Size(75, 23);
+            this.btMulTcpPrint.TabIndex = 81;
+            this.btMulTcpPrint.Text = "多线程打印";
+            this.btMulTcpPrint.UseVisualStyleBackColor = true;
+            this.btMulTcpPrint.Click += new System.EventHandler(this.btMulTcpPrint_Click);
             // 
             // btShowUnicode
             // 
@@ -976,6 +988,7 @@ namespace WindowsApplication1
             this.Controls.Add(this.btEncrypt);
             this.Controls.Add(this.btShowCP);
             this.Controls.Add(this.btShowUnicode);
+            this.Controls.Add(this.btMulTcpPrint);
             this.Controls.Add(this.btTestCodepage);
             this.Controls.Add(this.btGen18xxBoot);
             this.Controls.Add(this.bt18xxISP);
