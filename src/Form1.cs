@@ -137,13 +137,13 @@ namespace WindowsApplication1
             while (count > 0)
             {
                 // Each byte becomes two hex digits and a space, looked up through b2c. i is
-                // counted before the check, so the first line holds 31 bytes and later lines hold
-                // 32. Example: count 40 gives 31 on the first line and 9 on the second. A chunk
-                // that ends exactly on a break still gets only one CR LF.
+                // counted before the check, so every line holds 32 bytes. Example: count 40 gives
+                // 32 on the first line and 8 on the second. A chunk that ends exactly on a break
+                // still gets only one CR LF.
                 RecData += (b2c[bRead[i] >> 4] + b2c[bRead[i] & 0x0F] + " ");
                 i++;
                 count--;
-                if ((i % 32) == 31)
+                if ((i % 32) == 0)
                 {
                     RecData += "\r\n";
                 }
@@ -294,6 +294,7 @@ namespace WindowsApplication1
                 // A new reader thread starts only after Open succeeds. The thread from an earlier
                 // session ended when its Read threw on close.
                 tr = new Thread(new ThreadStart(ReadDataThread));            //创建串口数据接收线程
+                tr.IsBackground = true;
                 tr.Start();    //开始该线程
             }
             catch (System.Exception)
@@ -631,7 +632,7 @@ namespace WindowsApplication1
             button3.Text = "打开串口";
             int sindex = this.comboBoxCOMPort.SelectedIndex;
             // "TCP/IP" is always the last item added by comboBox2_Click, after the serial ports.
-            if (sindex > 0 && comboBoxCOMPort.Items[sindex].Equals("TCP/IP"))
+            if (sindex >= 0 && comboBoxCOMPort.Items[sindex].Equals("TCP/IP"))
             {
                 //TCP连接
                 this.panel1.Visible = true;
@@ -674,9 +675,9 @@ namespace WindowsApplication1
                 remoteIP = dstIP;
                 remotePort = dstPort;
                 netStream = client.GetStream();
+                bTCPOpened = true;
                 tcpr = new Thread(new ThreadStart(ReadTcpThread));            //创建TCP数据接收线程
                 tcpr.Start();    //开始该线程
-                bTCPOpened = true;
             }
             catch (System.Exception)
             {
@@ -853,10 +854,9 @@ namespace WindowsApplication1
                 return;
             }
             byte[] readbuf = new byte[len];               //用作数据缓冲区
-            // OpenOrCreate writes from the start of an existing output.bin without truncating it.
             // output.bin is left out of the inputs below, and the inputs are processed in
             // file-system order.
-            FileStream sm = new FileStream(file,FileMode.OpenOrCreate );      //打开当前位置文件
+            FileStream sm = new FileStream(file,FileMode.Create );      //打开当前位置文件
             //针对输出文件，检测该文件夹下面的所有bin文件
             foreach (FileInfo fi in diri.GetFiles())
             {
@@ -1531,8 +1531,9 @@ namespace WindowsApplication1
         }
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Reader threads are foreground threads. Closing both links lets their blocking reads
-            // throw, so the process can exit.
+            // The serial reader is a background thread, since under Mono closing the port does not
+            // wake its blocking read. Closing the TCP link makes its blocking read throw, so the
+            // process can exit.
             sp.Close();
             StopTCP();
         }
@@ -2122,7 +2123,7 @@ namespace WindowsApplication1
                     cs.FlushFinalBlock();
                     cs.Close();
                 }
-                string str = Encoding.UTF8.GetString(ms.ToArray());
+                string str = Encoding.Default.GetString(ms.ToArray());
                 ms.Close();
                 return str;
             }
@@ -2270,9 +2271,9 @@ namespace WindowsApplication1
         private void button9_Click(object sender, System.EventArgs e)
         {
             // "inturrupt " is 10 characters. Text up to the marker, and the rest of its line, is
-            // dropped. A marker at index 0 is not stripped.
+            // dropped.
             int index = tbRecASCII.Text.IndexOf("inturrupt ");
-            if (index > 0)
+            if (index >= 0)
             {
                 int len = tbRecASCII.Text.Length;
                 tbRecASCII.Text = tbRecASCII.Text.Substring(index + 10, len-index-10);
@@ -2510,9 +2511,9 @@ namespace WindowsApplication1
             string File12 = @"E:\fontuser\Documents\所有字库\GB18030(12X12)_压缩.bin";
             string File24 = @"E:\fontuser\Documents\所有字库\(0x200000)GB10830(24x24)_All.bin";
             FileStream fs12 = new FileStream(File12, FileMode.Open);
-            FileStream wfs = new FileStream(@"..\12.bin", FileMode.OpenOrCreate);
+            FileStream wfs = new FileStream(@"..\12.bin", FileMode.Create);
             FileStream fs24 = new FileStream(File24, FileMode.Open);
-            FileStream wfs1 = new FileStream(@"..\24.bin", FileMode.OpenOrCreate);
+            FileStream wfs1 = new FileStream(@"..\24.bin", FileMode.Create);
             
             try
             {
@@ -2588,9 +2589,9 @@ namespace WindowsApplication1
             string File12 = @"E:\fontuser\Documents\所有字库\GB18030(12X12)_压缩.bin";
             string File24 = @"E:\fontuser\Documents\所有字库\(0x200000)GB10830(24x24)_All.bin";
             FileStream fs12 = new FileStream(File12, FileMode.Open);
-            FileStream wfs = new FileStream(@"..\12.bin", FileMode.OpenOrCreate);
+            FileStream wfs = new FileStream(@"..\12.bin", FileMode.Create);
             FileStream fs24 = new FileStream(File24, FileMode.Open);
-            FileStream wfs1 = new FileStream(@"..\24.bin", FileMode.OpenOrCreate);
+            FileStream wfs1 = new FileStream(@"..\24.bin", FileMode.Create);
 
             try
             {
@@ -2679,16 +2680,16 @@ namespace WindowsApplication1
                 dat[5] = (byte)((rfs.Length & 0xff00)>>8);
                 dat[6] = (byte)((rfs.Length & 0xff0000)>>16);
                 dat[7] = (byte)((rfs.Length & 0xff000000)>>24);
-                // Little-endian 32-bit words are summed with uint wraparound. Bytes 8..11 still
-                // hold their input value here, and that value is included in the sum.
+                // Bytes 8..11 are cleared, then little-endian 32-bit words are summed with uint
+                // wraparound.
+                dat[8] = dat[9] = dat[10] = dat[11] = 0;
                 for(i=0;i<rfs.Length;i+=4)
                 {
                     j= (uint)(dat[i]|(uint)(dat[i+1]<<8)|(uint)(dat[i+2]<<16)|(uint)(dat[i+3]<<24));
                     checksum += j;
                 }
-                // The two's complement of the sum goes into bytes 8..11. The words of the written
-                // file add up to zero only when bytes 8..11 were zero in the input, because their
-                // old value is replaced after being summed.
+                // The two's complement of the sum goes into bytes 8..11, so the words of the
+                // written file add up to zero.
                 checksum = (uint)0-checksum;
                 dat[8] = (byte)(checksum&0xff);
                 dat[9] = (byte)((checksum&0xff00)>>8);
@@ -2752,6 +2753,8 @@ namespace WindowsApplication1
                         MessageBox.Show("文件太大");
                         return;
                     }
+                    SendData = br.ReadBytes((int)rfs.Length);
+                    rfs.Close();
                 }
                 catch (Exception)
                 {
@@ -2761,7 +2764,7 @@ namespace WindowsApplication1
             {
                 try
                 {
-                    // SendData is set only when the constructor read the file. A send is skipped
+                    // SendData is set when the constructor or ReSetBytes read the file. A send is skipped
                     // while the client is not connected.
                     if ((SendData.Length > 0) && (subClient != null) && (subClient.Connected))
                     {
