@@ -1900,7 +1900,7 @@ namespace WindowsApplication1
         {
             try
             {
-                FileStream rfs = new FileStream(fn.ToString(), FileMode.Open);
+                FileStream rfs = new FileStream(fn.ToString(), FileMode.Open, FileAccess.Read);
                 BinaryReader br = new BinaryReader(rfs, System.Text.Encoding.Default);
                 if (rfs.Length > 2147483647)
                 {
