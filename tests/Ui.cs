@@ -107,7 +107,7 @@ namespace WindowsApplication1.Tests
                 if (files.Count > 0)
                 {
                     nameBox.Text = files.Dequeue();
-                    open.PerformClick();
+                    form.BeginInvoke((Action)open.PerformClick);
                 }
                 else
                 {
