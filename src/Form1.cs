@@ -2764,8 +2764,8 @@ namespace WindowsApplication1
             {
                 try
                 {
-                    // SendData is set when the constructor or ReSetBytes read the file. A send is skipped
-                    // while the client is not connected.
+                    // SendData is set when the constructor or ReSetBytes read the file. A send is
+                    // skipped while the client is not connected.
                     if ((SendData.Length > 0) && (subClient != null) && (subClient.Connected))
                     {
                         subNetStream.Write(SendData, 0, SendData.Length);
