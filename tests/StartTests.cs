@@ -1,6 +1,7 @@
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -56,6 +57,8 @@ namespace WindowsApplication1.Tests
                 ui.Click("button3");
                 Assert.False(sp.IsOpen);
                 Assert.Equal("打开串口", ui.Get<Button>("button3").Text);
+                var reader = (Thread)typeof(Form1).GetField("tr", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ui.Form);
+                Assert.True(reader.IsBackground || !reader.IsAlive, "the serial reader would keep the process alive after the window closes");
             }
         }
 
@@ -87,6 +90,24 @@ namespace WindowsApplication1.Tests
                 ui.Click("button3");
                 Assert.Equal("打开串口", ui.Get<Button>("button3").Text);
                 ui.WaitFor(() => peer.First.Closed, 2000, "the disconnect");
+            }
+        }
+
+        [Fact]
+        public void Tcp_EveryConnectionShowsWhatThePrinterSends()
+        {
+            using (var ui = new Ui())
+            {
+                for (int i = 1; i <= 10; i++)
+                {
+                    using (var peer = new TcpPeer())
+                    {
+                        ui.ConnectTcp(peer);
+                        peer.Write(new byte[] { (byte)i });
+                        ui.WaitFor(() => ui.Get<Label>("lbReadCount").Text == i.ToString(), 2000, "the byte on connection " + i);
+                        ui.Click("button3");
+                    }
+                }
             }
         }
 
