@@ -50,10 +50,11 @@ namespace WindowsApplication1.Tests
         public const string Port = "/dev/ttyUSB0";
         readonly Process socat;
         readonly FileStream end;
+        readonly string printerEnd;
 
         public SerialPeer()
         {
-            var printerEnd = Path.Combine(Path.GetTempPath(), "printer-end-" + Process.GetCurrentProcess().Id);
+            printerEnd = Path.Combine(Path.GetTempPath(), "printer-end-" + Process.GetCurrentProcess().Id);
             socat = Process.Start("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + printerEnd);
             for (int i = 0; i < 100 && !(File.Exists(printerEnd) && File.Exists(Port)); i++) Thread.Sleep(50);
             end = new FileStream(printerEnd, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
@@ -66,6 +67,8 @@ namespace WindowsApplication1.Tests
         {
             socat.Kill();
             socat.WaitForExit();
+            File.Delete(printerEnd);
+            File.Delete(Port);
         }
     }
 
