@@ -695,7 +695,7 @@ namespace WindowsApplication1
             // 
             // btMulTcpPrint
             // 
-            this.btMulTcpPrint.Location = new System.Drawing.Point(475, 110);
+            this.btMulTcpPrint.Location = new System.Drawing.Point(556, 110);
             this.btMulTcpPrint.Name = "btMulTcpPrint";
             this.btMulTcpPrint.Size = new System.Drawing.Size(75, 23);
             this.btMulTcpPrint.TabIndex = 81;

@@ -1876,6 +1876,7 @@ namespace WindowsApplication1
             else
             {
                 MessageBox.Show("请选择网口");   
+                return;
             }
 
             if (openFileDialog2.ShowDialog() == DialogResult.OK)

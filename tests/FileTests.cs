@@ -99,6 +99,13 @@ namespace WindowsApplication1.Tests
                     Assert.Empty(peer.First.Bytes);
                     Assert.All(peer.Connections.Skip(1), c => Assert.Equal(data, c.Bytes));
                 }
+                ui.OpenSerial();
+                ui.NextFile(path);
+                ui.Click("btMulTcpPrint");
+                Assert.Equal("请选择网口", ui.WaitMessage());
+                ui.Pump(1000);
+                lock (peer.Connections) Assert.Equal(7, peer.Connections.Count);
+                Assert.Empty(serial.Bytes);
             }
         }
 
