@@ -747,7 +747,7 @@ namespace WindowsApplication1
             }
             catch (System.Exception ex)
             {
-                sp.BaseStream.Close();
+                if (sp.IsOpen) sp.BaseStream.Close();
                 sp.Close();
                 this.button3.Text  = "打开串口";
                 System.Windows.Forms.MessageBox.Show(ex.ToString());
@@ -1457,10 +1457,15 @@ namespace WindowsApplication1
             {
                 binfilename = openFileDialog2.FileName;
             }
+            else if (binfilename == "")
+            {
+                return;
+            }
             FileStream rfs = new FileStream(binfilename, FileMode.Open);
             BinaryReader br = new BinaryReader(rfs, System.Text.Encoding.Default);
             // ReadBytes takes an int count, so files over int.MaxValue bytes are refused.
-            // Cancelling the dialog keeps the previous binfilename.
+            // Cancelling the dialog keeps the previous binfilename, or sends nothing when there is
+            // none.
             if (rfs.Length > 2147483647)
             {
                 MessageBox.Show("文件太大");
@@ -1485,10 +1490,11 @@ namespace WindowsApplication1
                     this.lbSendCount.Text = SendDataCount.ToString();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 br.Close();
                 rfs.Close();
+                MessageBox.Show(ex.ToString());
             }
         }
 
@@ -2486,7 +2492,7 @@ namespace WindowsApplication1
             {
                 sp.Write(f, 0, 1);
                 Thread.Sleep(15);
-                if (bWaitRec == 0)
+                if (bWaitRec <= 0)
                 {
                     if (WaitString.Equals("a"))
                     {
@@ -2602,8 +2608,8 @@ namespace WindowsApplication1
                 for (i = 0; i < t2.Length; i ++)
                 {
                     buff[0] = t2[i];
-                    buff[1] = t2[i + 1];
-                    sends = System.Text.Encoding.Default.GetString(buff);
+                    buff[1] = (i + 1 < t2.Length) ? t2[i + 1] : (byte)0;
+                    sends = System.Text.Encoding.Default.GetString(buff, 0, Math.Min(2, t2.Length - i));
                     str += sends;
                     // Single bytes below 0x80 are skipped one at a time, and double-byte
                     // characters advance i by 2. A lead from 0x81 to 0xA0 gives a negative nn.

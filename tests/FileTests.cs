@@ -67,6 +67,7 @@ namespace WindowsApplication1.Tests
             using (var ui = new Ui())
             {
                 ui.OpenSerial();
+                ui.Click("button22");
                 ui.NextFile(path);
                 ui.Click("button22");
                 serial.WaitCount(ui, data.Length);
@@ -179,6 +180,15 @@ namespace WindowsApplication1.Tests
                 ui.Pump(300);
                 Assert.Equal(sent, serial.Bytes.Length);
                 Assert.True(sent >= 10 && serial.Bytes.All(b => b == 'a'));
+
+                replies = 0;
+                serial.Reply = chunk => replies++ == 0 ? B("\"aa") : B("\"a");
+                ui.Click("BtBoot");
+                ui.WaitFor(() => replies >= 11, 5000, "eleven replies");
+                ui.Pump(300);
+                sent = serial.Bytes.Length;
+                ui.Pump(300);
+                Assert.Equal(sent, serial.Bytes.Length);
 
                 serial.Reply = chunk => B("\"b");
                 ui.Click("BtBoot");

@@ -75,6 +75,11 @@ namespace WindowsApplication1.Tests
                 ui.Click("button3");
                 Assert.Equal("串口不存在或被占用!", ui.WaitMessage());
                 Assert.Equal("打开串口", ui.Get<Button>("button3").Text);
+                ui.Type("comboBoxCOMPort", SerialPeer.Port);
+                ui.Choose("cBStopBits", "0");
+                ui.Click("button3");
+                Assert.Contains("ArgumentOutOfRangeException", ui.WaitMessage());
+                Assert.Equal("打开串口", ui.Get<Button>("button3").Text);
             }
         }
 

@@ -193,6 +193,10 @@ namespace WindowsApplication1.Tests
                 int zhong = (0xD6 - 0xB0) * 94 + 0xD0 - 0xA1, comma = 6768 + (0xA3 - 0xA1) * 94 + 0xAC - 0xA1;
                 Assert.Equal(Glyphs(18, zhong, comma, zhong), File.ReadAllBytes(@"..\12.bin"));
                 Assert.Equal(Glyphs(72, zhong, comma, zhong), File.ReadAllBytes(@"..\24.bin"));
+                ui.Get<TextBox>("tbRecASCII").Text = "中A";
+                ui.Click("button18");
+                Assert.Equal("Search Done!!!!", ui.WaitMessage());
+                Assert.Equal(Glyphs(18, zhong), File.ReadAllBytes(@"..\12.bin"));
             }
         }
     }
