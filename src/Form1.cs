@@ -14,15 +14,7 @@ namespace WindowsApplication1
 
 	public partial class Form1 : System.Windows.Forms.Form 
 	{
-        public event ReadEventHandler ReadEvent		//声明串口读取事件
-        {
-            // The accessors lock the form instance for add and remove only. The reader threads
-            // invoke z without that lock.
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { z += value; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { z -= value; }
-        }
+        public event ReadEventHandler ReadEvent;		//声明串口读取事件
 
         #region 变量区
         private string filename = "F:\\testuser\\testdata\\meinv.bmp";
@@ -32,7 +24,6 @@ namespace WindowsApplication1
         /// them runs at a time.
         /// </summary>
         byte[] bRead = new byte[2048];                             //串口读缓冲区大小
-        private ReadEventHandler z;
         private System.Threading.Thread tr;                        //创建串口数据接收线程
         private System.Threading.Thread tcpr;                        //创建TCP数据接收线程
         private System.IO.Ports.SerialPort sp;                     //创建一个串口实例
@@ -99,9 +90,9 @@ namespace WindowsApplication1
             {
                 this.comboBoxCOMPort.SelectedIndex = 0;    //将串口选择初始化为第一项的值
             }
-            // Reads are dispatched through z, and the reader threads skip the call while it is
-            // null.
-            z += new ReadEventHandler(this.GetDataHandler);		
+            // Reads are dispatched through ReadEvent, and the reader threads skip the call while
+            // it is null.
+            ReadEvent += new ReadEventHandler(this.GetDataHandler);		
 		}
 
         #region 回调函数
@@ -197,9 +188,9 @@ namespace WindowsApplication1
                     count = sp.Read(bRead, 0, 2048);
                     if (count > 0)
                     {
-                        if (z != null)
+                        if (ReadEvent != null)
                         {
-                            z(count);
+                            ReadEvent(count);
                         }
                     }
                 }
@@ -225,9 +216,9 @@ namespace WindowsApplication1
                     count = netStream.Read(bRead, 0, 2048);
                     if (count > 0)
                     {
-                        if (z != null)
+                        if (ReadEvent != null)
                         {
-                            z(count);
+                            ReadEvent(count);
                         }
                     }
                 }
