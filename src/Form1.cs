@@ -748,7 +748,7 @@ namespace WindowsApplication1
 
         private void button5_Click(object sender, System.EventArgs e)
         {
-            byte[] cutpaper = { 0x1b, 0x64,0x03};						//进纸
+            byte[] feedpaper = { 0x1b, 0x64,0x03};						//进纸
             if (IsSelectTCP)
             {
                 // TcpClient.Connected reflects the last socket operation, so a dropped peer may
@@ -769,11 +769,11 @@ namespace WindowsApplication1
             }
             if (IsSelectTCP)
             {
-                 netStream.Write(cutpaper, 0, cutpaper.Length);
+                 netStream.Write(feedpaper, 0, feedpaper.Length);
             }
             else
             {
-                sp.Write(cutpaper, 0, cutpaper.Length);
+                sp.Write(feedpaper, 0, feedpaper.Length);
             }
         }
 
@@ -980,10 +980,10 @@ namespace WindowsApplication1
 
         private void button11_Click(object sender, System.EventArgs e)    //状态查询
         {
-            byte[] checkStae = { 0x1b, 0x42, 0x02, 0x02 };						//查询状态
+            byte[] checkState = { 0x1b, 0x42, 0x02, 0x02 };						//查询状态
             if (sp.IsOpen)
             {
-                sp.Write(checkStae, 0, checkStae.Length);
+                sp.Write(checkState, 0, checkState.Length);
             }
             else
             {
@@ -1953,8 +1953,8 @@ namespace WindowsApplication1
                         buff[0] = (byte)i;
                         buff[1] = (byte)j;
                         str = enc.GetString(buff);              // Shift-JIS转unicode
-                        Encoding big5 = Encoding.GetEncoding("GB18030", new EncoderReplacementFallback(""), new DecoderReplacementFallback(""));   //编码设置
-                        t2 = big5.GetBytes(str);
+                        Encoding gb18030 = Encoding.GetEncoding("GB18030", new EncoderReplacementFallback(""), new DecoderReplacementFallback(""));   //编码设置
+                        t2 = gb18030.GetBytes(str);
                         // Only a two-byte GB18030 result is kept. Undecodable pairs decode to an
                         // empty string because of the empty replacement fallback. Those,
                         // single-byte results and four-byte results all become 00 00, which keeps
@@ -2010,8 +2010,8 @@ namespace WindowsApplication1
                         for (k = 0; k < cptbl.Length; k++)
                         {
                             if (cptbl[k] == 0) continue;        //无效码页
-                            Encoding big5 = Encoding.GetEncoding(cptbl[k], new EncoderReplacementFallback(""), new DecoderReplacementFallback(""));   //编码设置
-                            t2 = big5.GetBytes(str);
+                            Encoding codePage = Encoding.GetEncoding(cptbl[k], new EncoderReplacementFallback(""), new DecoderReplacementFallback(""));   //编码设置
+                            t2 = codePage.GetBytes(str);
                             // This is the first code page in cptbl that encodes the character as
                             // one byte. The marker byte is its table index plus 16, except index
                             // 0, which writes 0. The second byte is the code in that page.
@@ -2028,8 +2028,8 @@ namespace WindowsApplication1
                         }
                         if (k >= cptbl.Length)
                         {
-                            Encoding big5 = Encoding.GetEncoding("GB18030", new EncoderReplacementFallback(""), new DecoderReplacementFallback(""));   //编码设置
-                            t2 = big5.GetBytes(str);
+                            Encoding gb18030 = Encoding.GetEncoding("GB18030", new EncoderReplacementFallback(""), new DecoderReplacementFallback(""));   //编码设置
+                            t2 = gb18030.GetBytes(str);
                             if ((t2.Length > 0) && (t2.Length == 2))
                             {
                                 sw.Write(t2);
@@ -2065,10 +2065,10 @@ namespace WindowsApplication1
                 for (int i = 0; i < 0x80; i++)
                 {
                     buff[0] = (byte)(0x80 + i);
-                    Encoding big5 = Encoding.GetEncoding(cptbl[k], new EncoderReplacementFallback(""), new DecoderReplacementFallback(""));   //编码设置
+                    Encoding codePage = Encoding.GetEncoding(cptbl[k], new EncoderReplacementFallback(""), new DecoderReplacementFallback(""));   //编码设置
                     // Only buff[0] is decoded. Bytes that the code page leaves undefined decode to
                     // empty, so that line comes out shorter.
-                    str1 = big5.GetString(buff, 0, 1);
+                    str1 = codePage.GetString(buff, 0, 1);
                     str += str1;
                     if ((i % 0x10) == 0xf) str += "\r\n";
                 }
