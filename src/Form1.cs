@@ -185,7 +185,7 @@ namespace WindowsApplication1
             {
                 try
                 {
-                    count = sp.Read(bRead, 0, 2048);
+                    count = sp.Read(bRead, 0, bRead.Length);
                     if (count > 0)
                     {
                         if (ReadEvent != null)
@@ -213,7 +213,7 @@ namespace WindowsApplication1
             {
                 try
                 {
-                    count = netStream.Read(bRead, 0, 2048);
+                    count = netStream.Read(bRead, 0, bRead.Length);
                     if (count > 0)
                     {
                         if (ReadEvent != null)
@@ -276,9 +276,9 @@ namespace WindowsApplication1
             // Incoming XON/XOFF bytes act as flow control, so the printer can pause the long
             // multi-command writes used by the test buttons.
             sp.Handshake = System.IO.Ports.Handshake.XOnXOff;	//控制协议方式为软件协议，XOn/XOff
-            // -1 is SerialPort.InfiniteTimeout. The reader thread relies on it to block until data
-            // arrives or the port closes.
-            sp.ReadTimeout = -1;								//设置超时读取时间
+            // The reader thread relies on the infinite timeout to block until data arrives or the
+            // port closes.
+            sp.ReadTimeout = SerialPort.InfiniteTimeout;								//设置超时读取时间
             try
             {
                 sp.Open();						 	//打开串口
@@ -328,7 +328,7 @@ namespace WindowsApplication1
                     string str2 = "****************END*************";
                     string str3 = "--------------------------------";
                     string printstr = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
-                    sp.Write(chs, 0, 2);                                    //打印指令-初始化
+                    sp.Write(chs, 0, chs.Length);                                    //打印指令-初始化
                     // WriteLine appends SerialPort.NewLine, "\n" by default, and encodes text with
                     // the port's Encoding, ASCII by default. Each text line is a printed label
                     // naming the bytes sent after it.
@@ -515,7 +515,7 @@ namespace WindowsApplication1
                     string str2 = "****************END*************";
                     string str3 = "--------------------------------";
 
-                    sp.Write(chs, 0, 2);									//打印指令-初始化
+                    sp.Write(chs, 0, chs.Length);									//打印指令-初始化
                     sp.WriteLine(str1);
                     sp.WriteLine("1B 26 03 20 24 0C ... 0C ... 0C... 0C...; 1B 25 01; 20 21 22 23 0A; 1B 25 00; 20 21 22 23 0A;");
                     sp.Write(flashData1, 0, flashData1.Length);
@@ -1457,7 +1457,7 @@ namespace WindowsApplication1
             // ReadBytes takes an int count, so files over int.MaxValue bytes are refused.
             // Cancelling the dialog keeps the previous binfilename, or sends nothing when there is
             // none.
-            if (rfs.Length > 2147483647)
+            if (rfs.Length > int.MaxValue)
             {
                 MessageBox.Show("文件太大");
                 return;
@@ -1698,7 +1698,7 @@ namespace WindowsApplication1
                 FileStream rfs = new FileStream(ISPFileDir, FileMode.Open);
                 BinaryReader br = new BinaryReader(rfs, System.Text.Encoding.ASCII);
                 // ReadBytes takes an int count, hence the int.MaxValue limit.
-                if (rfs.Length > 2147483647)
+                if (rfs.Length > int.MaxValue)
                 {
                     MessageBox.Show("文件太大");
                     return;
@@ -1900,7 +1900,7 @@ namespace WindowsApplication1
             {
                 FileStream rfs = new FileStream(fn.ToString(), FileMode.Open, FileAccess.Read);
                 BinaryReader br = new BinaryReader(rfs, System.Text.Encoding.Default);
-                if (rfs.Length > 2147483647)
+                if (rfs.Length > int.MaxValue)
                 {
                     MessageBox.Show("文件太大");
                     return;
@@ -2724,7 +2724,7 @@ namespace WindowsApplication1
                     subNetStream = subClient.GetStream();
                     FileStream rfs = new FileStream(fn, FileMode.Open);
                     BinaryReader br = new BinaryReader(rfs, System.Text.Encoding.Default);
-                    if (rfs.Length > 2147483647)
+                    if (rfs.Length > int.MaxValue)
                     {
                         MessageBox.Show("文件太大");
                         return;
@@ -2746,7 +2746,7 @@ namespace WindowsApplication1
                 {
                     FileStream rfs = new FileStream(fn, FileMode.Open);
                     BinaryReader br = new BinaryReader(rfs, System.Text.Encoding.Default);
-                    if (rfs.Length > 2147483647)
+                    if (rfs.Length > int.MaxValue)
                     {
                         MessageBox.Show("文件太大");
                         return;
