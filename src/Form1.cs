@@ -1357,7 +1357,6 @@ namespace WindowsApplication1
             BinaryReader br = new BinaryReader(rfs, System.Text.Encoding.Default);
             byte[] pregap = br.ReadBytes(10);       //文件头取数据。10组数据
             picsize = br.ReadUInt32();   //取文件大小偏移量
-            uint tmp = picsize;
             // These 4 bytes (offsets 14..17) are skipped. Width and height follow at offsets 18
             // and 22.
             byte[] pre20 = br.ReadBytes(4);			 // 调入预想宽度数据
@@ -1515,7 +1514,6 @@ namespace WindowsApplication1
 
         private void comboBox2_Click(object sender, System.EventArgs e)
         {
-            string s = string.Empty;
             // This runs on every DropDown and once from Form1_Load, so the list reflects the ports
             // present at that moment.
             this.comboBoxCOMPort.Items.Clear();
@@ -1925,7 +1923,6 @@ namespace WindowsApplication1
         {
             byte[] buff = new byte[2]{0,0};
             string str;
-            string gbk = string.Empty;
 
 
             Encoding enc;                                   //定义编码器
@@ -1986,7 +1983,6 @@ namespace WindowsApplication1
             byte[] buff = new byte[2];
             byte[] t2, temp;
             string str;
-            string gbk = string.Empty;
 
 
             Encoding enc;                                   //定义编码器
@@ -2143,31 +2139,19 @@ namespace WindowsApplication1
             // The provider defaults are CBC and PKCS7, so the ciphertext is always padded to the
             // next multiple of 8. Example: 8 input bytes give 16. The cipher bytes go to
             // tbRecASCII, and the decrypted round trip goes to tbRecHex as a check.
-            CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(), CryptoStreamMode.Write);
-            try
+            using (CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(), CryptoStreamMode.Write))
             {
                 cs.Write(nowdata, 0, nowdata.Length);
                 cs.FlushFinalBlock();
                 cs.Close();
             }
-            finally
-            {
-                if(cs != null)
-                ((IDisposable)cs).Dispose();
-            }
             this.tbRecASCII.Text = bytesToString(ms.ToArray());
             //解密
-            CryptoStream ds = new CryptoStream(ws, des.CreateDecryptor(), CryptoStreamMode.Write);
-            try
+            using (CryptoStream ds = new CryptoStream(ws, des.CreateDecryptor(), CryptoStreamMode.Write))
             {
                 ds.Write(ms.ToArray(), 0, ms.ToArray().Length);
                 ds.FlushFinalBlock();
                 ds.Close();
-            }
-            finally
-            {
-                if(ds != null)
-                ((IDisposable)ds).Dispose();
             }
             this.tbRecHex.Text = bytesToString(ws.ToArray());
             ws.Close();
